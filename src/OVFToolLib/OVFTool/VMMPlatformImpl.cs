@@ -1,0 +1,177 @@
+namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Reflection.Emit;
+    using System.Xml;
+    using Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd;
+    using Microsoft.VirtualManager.Remoting;
+    using System.Xml.Serialization;
+    
+    public class VMMPlatformImpl : VmTemplate2Xsd
+    {
+        public VMMPlatformImpl(Guid taskId)
+        {
+            conversionContext = new ConversionContext(taskId);
+        }
+        
+        public override cimString getVirtualSystemType()
+        {
+            return Helper.CreateCimString(OvfConstants.VmmV3VirtualSystemType);
+        }
+
+        public override RASD_Type SetVideoAdapter(VM vm)
+        {
+            RASD_Type videoAdapter = CreateRasd(CimVirtualizationResourceType.VideoAdapter, OvfConstants.VideoElementName);
+            if ((bool)vm.VirtualVideoAdapterEnabled.GetValueOrDefault() && (vm.VirtualVideoAdapterEnabled != null))
+            {
+                videoAdapter.Any = new XmlElement[]
+                                    {
+                                        Helper.CreateAnyElement("VirtualVideoAdapterEnabled", true),
+                                        Helper.CreateAnyElement("MaximumMonitors", vm.MonitorMaximumCount.ToString()),
+                                        Helper.CreateAnyElement("MaximumScreenResolution", vm.MonitorResolutionMaximum.ToString()),
+                                    };
+            }
+            return videoAdapter;
+        }
+
+        public override void SetVirtualCOMPorts(VM vm)
+        {
+            foreach (VirtualCOMPort vcomport in vm.VirtualCOMPorts)
+            {
+                ProcessVirtualComPort(vcomport);
+            }
+        }
+
+        public override cimString SetMemoryAllocationUnits()
+        {
+            return Helper.CreateCimString(OvfConstants.DefaultCapacityAllocationUnits);
+        }
+
+        public override string SetOvfDiskFormat(VHDFormatType vhdFormat)
+        {
+            foreach (KeyValuePair<string, VHDFormatType> kvp in OvfConstants.OvfDiskFormatToVmmDiskFormatMapping)
+            {
+                if (kvp.Value == vhdFormat)
+                {
+                    return kvp.Key;
+                }
+            }
+
+            return null;
+        }
+
+        public override cimString SetResourceSubType(VirtualNetworkAdapter nic)
+        {
+            return Helper.CreateCimString(nic.VirtualNetworkAdapterType.ToString());
+        }
+        
+        public override XmlElement[] SetAnyElement(VirtualNetworkAdapter nic)
+        {
+            List<XmlElement> nicAnyElements = new List<XmlElement>();
+            nicAnyElements.Add(Helper.CreateAnyElement("StaticMacAddress",
+                nic.EthernetAddressType == EthernetAddressType.Static));
+            nicAnyElements.Add(Helper.CreateAnyElement("IPv4AddressType", nic.IPv4AddressType.ToString()));
+            nicAnyElements.Add(Helper.CreateAnyElement("IPv6AddressType", nic.IPv6AddressType.ToString()));
+            if (nic.MACAddressesSpoofingEnabled)
+            {
+                nicAnyElements.Add(Helper.CreateAnyElement("AllowMacSpoofing", nic.MACAddressesSpoofingEnabled));
+            }
+            return nicAnyElements.ToArray();
+        }
+
+        public override XmlElement[] VMMOnlyTagsForCPU(VM vm)
+        {
+            XmlElement[] xmlElements = new XmlElement[] 
+                { 
+                    Helper.CreateAnyElement("LimitCPUID", vm.LimitCPUForMigration),
+                    Helper.CreateAnyElement("LimitProcessorFeatures", vm.LimitCPUFunctionality),
+                    Helper.CreateAnyElement("ExpectedCPUUtilization", vm.ExpectedCPUUtilization.ToString()),
+                    Helper.CreateAnyElementWithComment("BenchmarkProcessorType", vm.CPUType.ToString(), "CPU Type"),
+                };
+            return xmlElements;
+        }
+        public override XmlElement[] VMMOnlyTagsForOS(VM vm)
+        {
+            XmlElement[] xmlElements = new XmlElement[] {
+                    Helper.CreateAnyElementWithComment("OperatingSystemId", vm.OperatingSystem.ID.ToString("N"),vm.OperatingSystem.Name)};
+            return xmlElements;
+        }
+        
+        public override XmlAttribute[] VMMOnlyTags(VM vm)
+        {
+            List<XmlAttribute> attributes = new List<XmlAttribute>
+                                                {
+                                                    Helper.CreateAnyAttribute("owner",
+                                                                              vm.Owner),
+                                                    Helper.CreateAnyAttribute("ownerSID",
+                                                                              vm.OwnerSid),
+                                                    Helper.CreateAnyAttribute("ownerUserRole",
+                                                                              ((vm.UserRole == null) ? "" : vm.UserRole.ToString()) ),
+                                                    Helper.CreateAnyAttribute("costCenter",
+                                                                              vm.CostCenter),
+                                                    Helper.CreateAnyAttribute("quotaPoints",
+                                                                              vm.QuotaPoint.ToString()),
+                                                };
+
+            if (vm.Tag != null)
+            {
+                attributes.Add(Helper.CreateAnyAttribute("tag",
+                                                                      vm.Tag));
+            }
+            return attributes.ToArray();
+        }
+        public override XmlElement[] VMMOnlyHWSectionTags(VM vm)
+        {
+            List<XmlElement> hwsectionelemnts = new List<XmlElement>
+                                                {
+                                                    Helper.CreateAnyElement(
+                                                        "HighlyAvailable",
+                                                        vm.IsHighlyAvailable),
+                                                        Helper.CreateAnyElement("NumLockEnabled",
+                                                                            vm.NumLockEnabled.ToString()),
+                                                    Helper.CreateAnyElement("DiskIO",
+                                                                            vm.DiskIO.ToString()),
+                                                    Helper.CreateAnyElement("NetworkUtilization",
+                                                                            vm.NetworkUtilization.ToString()),
+                                                };
+            if (vm.BootOrder != null)
+            {
+                hwsectionelemnts.Add(Helper.CreateAnyElement("BootOrder",
+                                                             vm.BootOrder));
+            }
+            return hwsectionelemnts.ToArray();
+
+        }
+
+        public override cimString[] VMMOnlyTagForDVDDrive(VirtualDVDDrive dvdDrive)
+        {
+            cimString[] hostResourceElements;
+            if (dvdDrive.ISO != null)
+            {
+                hostResourceElements = new cimString[]
+                                            {Helper.CreateCimString(OvfConstants.OvfFileReferencePrefix + dvdDrive.ISO.ID)};
+            }
+            else
+            {
+                hostResourceElements = new cimString[] { Helper.CreateCimString(dvdDrive.HostDrive) };
+            }
+
+            return hostResourceElements;
+        }
+
+        public override XmlElement VMMOnlyTagShared(VirtualSCSIAdapter adapter)
+        {
+            return Helper.CreateAnyElement("Shared", adapter.Shared);
+        }
+
+        public override XmlElement VMMOnlyTagCreateNewDisk(VirtualDiskDrive diskDrive)
+        {
+            return Helper.CreateAnyElement("CreateNewDisk", diskDrive.PendingDiskAssociation);            
+        }
+        public override XmlElement VMMOnlyTagVolumeType(VirtualDiskDrive diskDrive)
+        {
+            return Helper.CreateAnyElement("VolumeType", diskDrive.VolumeType.ToString());
+        }
+    }
+}
