@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Microsoft.VirtualManager.Utils;
-using Microsoft.VirtualManager.Utils.CarmineConstants;
 using Microsoft.VirtualManager.Engine;
 using Microsoft.VirtualManager.Engine.ImageLibrary;
 using Microsoft.VirtualManager.Remoting;

@@ -12,7 +12,6 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
     using Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd;
     using Microsoft.SystemCenter.VirtualMachineManager.Remoting;
     using Microsoft.VirtualManager.Utils;
-    using Microsoft.VirtualManager.Utils.CarmineConstants;
     using Microsoft.VirtualManager.Engine.ImageLibrary;
     using Microsoft.VirtualManager.Remoting;
     #endregion
@@ -164,6 +163,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
 
                 // converting from Xsd generated class to a class which conatains original virtual machine properties. 
                 Xsd2VirtualMachine xsd2VirtualMachine = new Xsd2VirtualMachine();
+                VirtualizationPlatformFactory.createVirtualizationPlatformObject("vmm").commonTags();
                 xsd2VirtualMachine.ProcessEnvelope(Vm);
                 VirtualMachineDetail vmProp = new VirtualMachineDetail();
                 vmProp = xsd2VirtualMachine.vm;

@@ -4,7 +4,6 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
     using Microsoft.VirtualManager.PowerShellAbstractionLayer.PowerShellWrappers;
     using Microsoft.VirtualManager.PowerShellAbstractionLayer.PowerShellWrappers.GetSCLogicalNetwork;
     using Microsoft.VirtualManager.PowerShellAbstractionLayer.PowerShellWrappers.GetSCUserRole;
-    using Microsoft.VirtualManager.PowerShellAbstractionLayer.PowerShellWrappers.GetSCVHD;
     using Microsoft.VirtualManager.PowerShellAbstractionLayer.PowerShellWrappers.GetSCVirtualMachine;
     using Microsoft.VirtualManager.PowerShellAbstractionLayer.PowerShellWrappers.GetSCVMMServer;
     using Microsoft.VirtualManager.PowerShellAbstractionLayer;
@@ -13,8 +12,8 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
     using Microsoft.SystemCenter.VirtualMachineManager.Remoting;
     using System;
     using System.Collections.Generic;
-    using Microsoft.VirtualManager.PowerShellAbstractionLayer.PowerShellWrappers.GetSCVMHost;
-    using Microsoft.VirtualManager.PowerShellAbstractionLayer.PowerShellWrappers.GetSCVMHostCluster;
+    using System.IO;
+    using System.Text;
 
     public class PowershellCommandletExecutor
     {
@@ -65,7 +64,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
             InvocationResults<ServerConnection> results = psContext.EndInvoke(psContext.BeginInvoke(command, null, null));
             return (List<ServerConnection>)results.Output;
         }
-        public static void GetDataForExportScript(string vmmserver, string VMName)
+        public static VM GetDataForExportScript(string vmmserver, string VMName)
         {
             ScriptBuilder builder = new ScriptBuilder();
             builder.AddLine("VM", new GetSCVirtualMachine.ParameterSets.IDSet { Name = VMName });
@@ -85,6 +84,89 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
             }
             vmcount = results.Output.Count;
             vhdcount = ((VMBase)results.Output[0]).VirtualHardDisks.Length;
+            return results.Output[0];
+        }
+
+        /// <summary>
+        /// Builds and runs the VMM script that copies the VHDs into the library share and creates the VM
+        /// with the hardware that the OVF describes. The disks use the VHDs in the order they are given.
+        /// </summary>
+        public static void BuildImportScript(VirtualMachineDetail vm, string vmmServerName, string LibrarySharePath, List<string> VHDSourcePath, string sharePath, string VMName, bool allowUnencryptedTransfer, bool overwrite)
+        {
+            if (VHDSourcePath.Count < vm.virtualDiskDrives.Count)
+            {
+                throw new Exception("Error: The OVF describes " + vm.virtualDiskDrives.Count + " disks; specify a VHD for each in VHDSourcePath.");
+            }
+            string importOptions = " -SharePath " + Quote(Path.GetFullPath(LibrarySharePath)) + (allowUnencryptedTransfer ? " -AllowUnencryptedTransfer" : "") + (overwrite ? " -Overwrite" : "");
+            StringBuilder script = new StringBuilder();
+            script.AppendLine("$ErrorActionPreference = 'Stop'");
+            script.AppendLine("$VMMServer = Get-SCVMMServer -ComputerName " + Quote(vmmServerName));
+            script.AppendLine("$JobGroup = [guid]'" + Guid.NewGuid() + "'");
+            foreach (SCSCIAdapterDetail adapter in vm.scsciAdapters)
+            {
+                script.AppendLine("New-SCVirtualScsiAdapter -JobGroup $JobGroup -AdapterID " + adapter.DeviceID + " -ShareVirtualScsiAdapter $" + adapter.Shared + " -ScsiControllerType " + adapter.SCSIControllerType);
+            }
+            for (int i = 0; i < VHDSourcePath.Count; i++)
+            {
+                script.AppendLine("$VHD = Import-SCLibraryPhysicalResource -SourcePath " + Quote(Path.GetFullPath(VHDSourcePath[i])) + importOptions);
+                if (i < vm.virtualDiskDrives.Count)
+                {
+                    VirtualDiskDriveDetail disk = vm.virtualDiskDrives[i];
+                    disk.FileName = Path.GetFileName(VHDSourcePath[i]);
+                    script.AppendLine("New-SCVirtualDiskDrive -JobGroup $JobGroup -" + disk.vhdBusType.ToUpper() + " -Bus " + disk.Bus + " -LUN " + disk.Lun + " -VirtualHardDisk $VHD -VolumeType " + disk.vType);
+                }
+            }
+            foreach (DVDDriveDetail dvd in vm.dvdDrives)
+            {
+                script.AppendLine("New-SCVirtualDVDDrive -JobGroup $JobGroup -Bus " + dvd.Bus + " -LUN " + dvd.Lun + (dvd.ISO == null ? "" : " -ISO (Get-SCISO -Name " + Quote(dvd.ISO) + ")"));
+            }
+            foreach (NICDetail nic in vm.nics)
+            {
+                script.AppendLine("New-SCVirtualNetworkAdapter -JobGroup $JobGroup -MACAddressType " + nic.EthernetAddressType + " -IPv4AddressType " + nic.IPv4AddressType + " -IPv6AddressType " + nic.IPv6AddressType
+                    + Optional(" -MACAddress ", Quote(nic.EthernetAddress)) + Optional(" -VirtualNetworkAdapterType ", nic.NICType) + Optional(" -EnableMACAddressSpoofing $", nic.MACSpoofingEnabled)
+                    + Optional(" -LogicalNetwork ", nic.logicalNetworkName == null ? null : "(Get-SCLogicalNetwork -Name " + Quote(nic.logicalNetworkName) + ")"));
+            }
+            foreach (COMPortDetail port in vm.comPorts)
+            {
+                script.AppendLine("Set-SCVirtualCOMPort -JobGroup $JobGroup -GuestPort " + port.PortNumber + Optional(" -NamedPipe ", Quote(port.NamedPipe)) + Optional(" -TextFile ", Quote(port.TextFile)) + (port.Type == "NoAttach" ? " -NoAttach" : ""));
+            }
+            foreach (FloppyDriveDetail floppy in vm.floppyDrives)
+            {
+                script.AppendLine("Set-SCVirtualFloppyDrive -JobGroup $JobGroup -VirtualFloppyDisk (Get-SCVirtualFloppyDisk -ID '" + floppy.VfdId + "')");
+            }
+            script.AppendLine("New-SCVirtualMachine -JobGroup $JobGroup -Name " + Quote(VMName) + " -VMMServer $VMMServer -CPUCount " + (vm.ProcessorCount ?? "1")
+                + Optional(" -CPUReserve ", vm.CPUReserve) + Optional(" -CPUMaximumPercent ", vm.CPUMax) + Optional(" -CPURelativeWeight ", vm.Priority) + Optional(" -CPUExpectedUtilizationPercent ", vm.ExpectedCPUUtilization)
+                + " -LimitCPUForMigration $" + vm.LimitProcessorForMigration + " -LimitCPUFunctionality $" + vm.LimitProcessorFunctionality
+                + " -MemoryMB " + vm.Memory + " -DynamicMemoryEnabled $" + vm.DynamicMemoryEnabled + Optional(" -DynamicMemoryMaximumMB ", vm.MaxMemory)
+                + Optional(" -DynamicMemoryBufferPercentage ", vm.TargetAvailableMemoryPercent) + Optional(" -MemoryWeight ", vm.MemoryWeight)
+                + " -VirtualVideoAdapterEnabled $" + vm.VirtualVideoAdapterEnabled + Optional(" -MonitorMaximumCount ", vm.MonitorMaximumCount) + Optional(" -MonitorResolutionMaximum ", Quote(vm.MonitorResolutionMaximum))
+                + " -HighlyAvailable $" + vm.IsHighlyAvailable + " -NumLock $" + vm.NumLockEnabled + Optional(" -BootOrder ", vm.BootOrder == null ? null : string.Join(",", vm.BootOrder))
+                + Optional(" -DiskIO ", vm.DiskIO) + Optional(" -NetworkUtilization ", vm.NetworkUtilization));
+            System.Console.WriteLine(script);
+            InvocationResults<VM> results = psContext.EndInvoke<VM>(psContext.BeginInvoke(script.ToString(), null, null));
+            if (results.Errors.Count > 0)
+            {
+                StringBuilder message = new StringBuilder("Error: Import of VM " + VMName + " failed.");
+                for (int i = 0; i < results.Errors.Count; i++)
+                {
+                    message.AppendLine().Append(results.Errors[i].ToString());
+                    if (results.Errors[i].RecommendedActionCLI != null)
+                    {
+                        message.AppendLine().Append(results.Errors[i].RecommendedActionCLI);
+                    }
+                }
+                throw new Exception(message.ToString());
+            }
+        }
+
+        private static string Quote(string value)
+        {
+            return value == null ? null : "'" + value.Replace("'", "''") + "'";
+        }
+
+        private static string Optional(string parameter, object value)
+        {
+            return value == null ? "" : parameter + value;
         }
     }
 }

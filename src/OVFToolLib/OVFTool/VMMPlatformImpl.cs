@@ -15,6 +15,12 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
             conversionContext = new ConversionContext(taskId);
         }
         
+        public override void commonTags()
+        {
+            Helper.NamespacePrefix = "vmm";
+            Helper.Namespace = "http://www.microsoft.com/schema/vmmst";
+        }
+
         public override cimString getVirtualSystemType()
         {
             return Helper.CreateCimString(OvfConstants.VmmV3VirtualSystemType);

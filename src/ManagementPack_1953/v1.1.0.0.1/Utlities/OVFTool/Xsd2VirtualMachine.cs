@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.VirtualManager.Engine;
 using Microsoft.VirtualManager.Engine.ImageLibrary;
-using Microsoft.VirtualManager.Engine.Impl;
-using Microsoft.VirtualManager.Engine.TemplateCmdlets;
-using Microsoft.VirtualManager.Engine.Uninstall;
-using Microsoft.VirtualManager.Engine.WorkloadCreation;
 using Microsoft.VirtualManager.Remoting;
 using Microsoft.VirtualManager.Utils;
 using System.Security.Principal;
@@ -19,7 +15,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
 
         public VirtualMachineDetail vm;
         private Dictionary<string, NIC> networkAdapters;
-        private ITaskContext taskContext;
+        private ITaskContext taskContext = new TaskContext();
         private VirtualizationPlatform virtualizationPlatform;
 
         private ImportContext ImportContext;
@@ -76,6 +72,11 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
             if (string.IsNullOrEmpty(ovfVersion) == false)
             {
                 float.TryParse(ovfVersion, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out version);
+            }
+
+            foreach (Xsd.File_Type file in envelope.References ?? new Xsd.File_Type[0])
+            {
+                ImportContext.ProcessFileReference(file);
             }
 
             if (envelope.Item is Xsd.VirtualSystemCollection_Type)
@@ -469,7 +470,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
             string textFileValue;
 
             COMPortDetail comPort = new COMPortDetail();
-            comPort.PortNumber = portNumber;
+            comPort.PortNumber = (byte)(portNumber + 1);
 
             if (Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.TryGetAnyElement(rasd.Any, "NamedPipe", out namedPipeValue))
             {
@@ -763,6 +764,8 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
             SCSCIAdapterDetail scsciAdapter = new SCSCIAdapterDetail();
             scsciAdapter.ParentId = vm.ID;
             scsciAdapter.Shared = isShared.ToString();
+            scsciAdapter.DeviceID = adapterId.ToString();
+            scsciAdapter.SCSIControllerType = controllerType.GetValueOrDefault(VMSCSIControllerType.DefaultTypeNoType);
             vm.scsciAdapters.Add(scsciAdapter);
         }
 
@@ -775,7 +778,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
         /// <param name="driveRasd">The drive resource.</param>
         private void AddDvd(byte bus, byte lun, VHDBusType busType, Xsd.RASD_Type driveRasd)
         {
-            Microsoft.VirtualManager.Engine.ImageLibrary.ISO resource = null;
+            Microsoft.VirtualManager.Engine.ImageLibrary.ISO resource = (ISO)ImportContext.LocateFileResource(driveRasd, CarmineObjectType.ISO, null);
 
             bool isLinked;
             Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.TryGetAnyElement(driveRasd.Any, "ISOLinked", out isLinked, false);

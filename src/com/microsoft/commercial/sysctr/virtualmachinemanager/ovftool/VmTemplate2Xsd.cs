@@ -368,8 +368,10 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool  {
 
                 File_Type file = new File_Type();
                 file.id = floppyDrive.ID.ToString();
-                file.AnyAttr = new XmlAttribute[] { Helper.CreateAnyAttribute("resourceName", floppyDrive.Name) };
+                file.AnyAttr = MediumAttributes(floppyDrive.VirtualFloppyDisk);
                 file.href = file.id;
+                file.size = (ulong)floppyDrive.VirtualFloppyDisk.Size;
+                conversionContext.FileDefinitions[floppyDrive.ID] = file;
             }
 
             rasds.Add(rasd);
@@ -386,9 +388,11 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool  {
             if (dvdDrive.ISO != null) {
                 rasd.HostResource = this.VMMOnlyTagForDVDDrive(dvdDrive);
                 File_Type file = new File_Type();
-                file.id = dvdDrive.ID.ToString();
-                file.AnyAttr = new XmlAttribute[] { Helper.CreateAnyAttribute("resourceName", dvdDrive.Name) };
+                file.id = dvdDrive.ISO.ID.ToString();
+                file.AnyAttr = MediumAttributes(dvdDrive.ISO);
                 file.href = file.id;
+                file.size = (ulong)dvdDrive.ISO.Size;
+                conversionContext.FileDefinitions[dvdDrive.ISO.ID] = file;
                 // Check for "Link to ISO instead of backing up" option
                 if (dvdDrive.ISOLinked) {
                     rasd.Any = new XmlElement[] { Helper.CreateAnyElement("ISOLinked", dvdDrive.ISOLinked) };
@@ -401,6 +405,15 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool  {
             SetDiskBinding(dvdDrive, rasd);
             // Adding new RASD to RASD list
             rasds.Add(rasd);
+        }
+
+        /// <summary>
+        /// Attributes that let import find the medium (ISO or VFD) in the library again
+        /// </summary>
+        private static XmlAttribute[] MediumAttributes(Microsoft.VirtualManager.Engine.ImageLibrary.LibObjectBase medium) {
+            return new XmlAttribute[] { Helper.CreateAnyAttribute("resourceName", medium.Name),
+                Helper.CreateAnyAttribute("resourceFamilyName", medium.FamilyName),
+                Helper.CreateAnyAttribute("resourceRelease", medium.Release) };
         }
 
         public RASD_Type GetNicRasdById(Guid id) {
