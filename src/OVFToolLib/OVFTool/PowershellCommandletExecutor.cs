@@ -118,7 +118,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
             }
             foreach (DVDDriveDetail dvd in vm.dvdDrives)
             {
-                script.AppendLine("New-SCVirtualDVDDrive -JobGroup $JobGroup -Bus " + dvd.Bus + " -LUN " + dvd.Lun + (dvd.ISO == null ? "" : " -ISO (Get-SCISO -Name " + Quote(dvd.ISO) + ")"));
+                script.AppendLine("New-SCVirtualDVDDrive -JobGroup $JobGroup -Bus " + dvd.Bus + " -LUN " + dvd.Lun + (dvd.ISO == null ? "" : " -ISO (Get-SCISO -Name " + Quote(dvd.ISO) + " | Select-Object -First 1)"));
             }
             foreach (NICDetail nic in vm.nics)
             {
