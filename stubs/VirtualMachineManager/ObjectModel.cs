@@ -92,7 +92,7 @@ namespace Microsoft.VirtualManager.Remoting
         public byte Bus { get; set; }
         public byte ScsiID { get; set; }
         public bool Shared { get; set; }
-        public VMSCSIControllerType ScsiControllerType { get; set; }
+        public VMSCSIControllerType ScsiControllerType { get; set; } = VMSCSIControllerType.DefaultTypeNoType;
     }
 
     public class VirtualDiskDrive : IDriveBinding

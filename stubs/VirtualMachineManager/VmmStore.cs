@@ -47,10 +47,12 @@ namespace Microsoft.VirtualManager.Engine
 
         public void Save()
         {
-            using (FileStream stream = File.Create(FilePath))
+            string written = FilePath + ".new";
+            using (FileStream stream = File.Create(written))
             {
                 Serializer.Serialize(stream, this);
             }
+            File.Move(written, FilePath, true);
         }
 
         public LibObjectBase FindLibraryObject(Guid id, CarmineObjectType type)
