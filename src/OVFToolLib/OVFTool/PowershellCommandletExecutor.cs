@@ -124,7 +124,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
             {
                 script.AppendLine("New-SCVirtualNetworkAdapter -JobGroup $JobGroup -MACAddressType " + nic.EthernetAddressType + " -IPv4AddressType " + nic.IPv4AddressType + " -IPv6AddressType " + nic.IPv6AddressType
                     + Optional(" -MACAddress ", Quote(nic.EthernetAddress)) + Optional(" -VirtualNetworkAdapterType ", nic.NICType) + Optional(" -EnableMACAddressSpoofing $", nic.MACSpoofingEnabled)
-                    + Optional(" -LogicalNetwork ", nic.logicalNetworkName == null ? null : "(Get-SCLogicalNetwork -Name " + Quote(nic.logicalNetworkName) + ")"));
+                    + Optional(" -LogicalNetwork ", nic.logicalNetworkName == null ? null : "(Get-SCLogicalNetwork -Name " + Quote(nic.logicalNetworkName) + " | Select-Object -First 1)"));
             }
             foreach (COMPortDetail port in vm.comPorts)
             {
