@@ -11,9 +11,8 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
     /// </summary>
     public class vCenterPlatformImpl : VmTemplate2Xsd
     {
-        public vCenterPlatformImpl(Guid taskId)
+        public vCenterPlatformImpl(Guid taskId) : base(taskId)
         {
-            conversionContext = new ConversionContext(taskId);
         }
 
         public override void commonTags()

@@ -11,9 +11,8 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
     /// </summary>
     public class XenPlatformImpl : VmTemplate2Xsd
     {
-        public XenPlatformImpl(Guid taskId)
+        public XenPlatformImpl(Guid taskId) : base(taskId)
         {
-            conversionContext = new ConversionContext(taskId);
         }
 
         public override void commonTags()
