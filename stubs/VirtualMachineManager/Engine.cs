@@ -147,7 +147,6 @@ namespace Microsoft.VirtualManager.Engine.ImageLibrary
         public string FamilyName { get; set; } = "";
         public string Release { get; set; } = "";
         public long Size { get; set; }
-        public string SharePath { get; set; }
         public string Location { get; set; }
 
         public override string ToString() { return Name; }

@@ -101,7 +101,6 @@ function Import-SCLibraryPhysicalResource {
     if ($destination -ne $source) { Copy-Item -LiteralPath $source -Destination $destination -Force }
     $obj.Name = $fileName
     $obj.Size = (Get-Item -LiteralPath $destination).Length
-    $obj.SharePath = $share
     $obj.Location = $destination
     $store = [Microsoft.VirtualManager.Engine.VmmStore]::Load()
     $index = $store.LibraryObjects.FindIndex({ param($o) $o.Location -eq $destination })
