@@ -38,7 +38,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
 
         internal void AddResourceMapping(string name, CarmineObjectType objectType, Guid? objectId)
         {
-            AddResourceMapping(new PackageMappingData(objectId.ToString(), name, name, objectType, objectId));
+            AddResourceMapping(new PackageMappingData(name, name, name, objectType, objectId));
         }
 
         internal void AddResourceMapping(string id, string name, string familyName, string release, string resourceURI, CarmineObjectType objectType, Guid? objectId)

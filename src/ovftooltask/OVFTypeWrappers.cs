@@ -12,6 +12,10 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
     {
         public Guid ID;
         public string Name;
+        public string Description;
+        public string CostCenter;
+        public string Tag;
+        public uint QuotaPoint;
         public string Accessibility;
         public bool IsHighlyAvailable;
         public string IsCustomizable;

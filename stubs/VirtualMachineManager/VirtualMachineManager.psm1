@@ -264,7 +264,11 @@ function New-SCVirtualMachine {
         [Parameter(Mandatory)][bool]$NumLock,
         [BootDevice[]]$BootOrder,
         [int]$DiskIO,
-        [int]$NetworkUtilization
+        [int]$NetworkUtilization,
+        [string]$Description,
+        [string]$CostCenter,
+        [string]$Tag,
+        [int]$QuotaPoint
     )
     $store = [Microsoft.VirtualManager.Engine.VmmStore]::Load()
     if ($store.VMs.Where({ $_.Name -eq $Name })) {
@@ -282,6 +286,7 @@ function New-SCVirtualMachine {
         VirtualVideoAdapterEnabled = 'VirtualVideoAdapterEnabled'; MonitorMaximumCount = 'MonitorMaximumCount'
         MonitorResolutionMaximum = 'MonitorResolutionMaximum'; HighlyAvailable = 'IsHighlyAvailable'; NumLock = 'NumLockEnabled'
         BootOrder = 'BootOrder'; DiskIO = 'DiskIO'; NetworkUtilization = 'NetworkUtilization'
+        Description = 'Description'; CostCenter = 'CostCenter'; Tag = 'Tag'; QuotaPoint = 'QuotaPoint'
     }
     $vm = [Microsoft.VirtualManager.Engine.VmmStore]::JobGroup($JobGroup)
     $vm.ID = [guid]::NewGuid()

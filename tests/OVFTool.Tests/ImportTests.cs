@@ -107,5 +107,23 @@ namespace OVFTool.Tests
             Assert.Single(vm.VirtualSCSIAdapters);
             Assert.Equal(new[] { NICType.Emulated, NICType.Synthetic }, vm.VirtualNetworkAdapters.Select(n => n.VirtualNetworkAdapterType));
         }
+
+        [Fact]
+        public void ImportKeepsTheVmsOwnSettingsADisabledVideoAdapterCdDrivesAndDisksWithoutAddress()
+        {
+            VM vm = shell.Import(Shell.Envelope(@"
+                <ovf:Item><rasd:ResourceType>24</rasd:ResourceType><vmm:VirtualVideoAdapterEnabled>false</vmm:VirtualVideoAdapterEnabled></ovf:Item>
+                <ovf:Item><rasd:Address>0</rasd:Address><rasd:InstanceID>3</rasd:InstanceID><rasd:ResourceType>5</rasd:ResourceType></ovf:Item>
+                <ovf:Item><rasd:Address>1</rasd:Address><rasd:InstanceID>4</rasd:InstanceID><rasd:ResourceType>5</rasd:ResourceType></ovf:Item>
+                <ovf:Item><rasd:Parent>3</rasd:Parent><rasd:ResourceType>17</rasd:ResourceType></ovf:Item>
+                <ovf:Item><rasd:Parent>3</rasd:Parent><rasd:ResourceType>17</rasd:ResourceType></ovf:Item>
+                <ovf:Item><rasd:Parent>4</rasd:Parent><rasd:ResourceType>15</rasd:ResourceType></ovf:Item>").Replace("ovf:id=\"web\"", "ovf:id=\"web\" vmm:costCenter=\"Sales\" vmm:tag=\"frontend\" vmm:quotaPoints=\"3\""));
+
+            Assert.Equal(new[] { "Web server", "Sales", "frontend" }, new[] { vm.Description, vm.CostCenter, vm.Tag });
+            Assert.Equal(3, vm.QuotaPoint);
+            Assert.False(vm.VirtualVideoAdapterEnabled);
+            Assert.Equal(new byte[] { 0, 1 }, vm.VirtualDiskDrives.Select(d => d.Lun));
+            Assert.Equal(new byte[] { 1, 0 }, vm.VirtualDVDDrives.Select(d => new[] { d.Bus, d.Lun }).Single());
+        }
     }
 }

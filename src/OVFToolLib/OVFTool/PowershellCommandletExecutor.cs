@@ -113,7 +113,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
                 {
                     VirtualDiskDriveDetail disk = vm.virtualDiskDrives[i];
                     disk.FileName = Path.GetFileName(VHDSourcePath[i]);
-                    script.AppendLine("New-SCVirtualDiskDrive -JobGroup $JobGroup -" + disk.vhdBusType.ToUpper() + " -Bus " + disk.Bus + " -LUN " + disk.Lun + " -VirtualHardDisk $VHD -VolumeType " + disk.vType);
+                    script.AppendLine("New-SCVirtualDiskDrive -JobGroup $JobGroup -" + disk.vhdBusType.ToUpper() + " -Bus " + disk.Bus + " -LUN " + disk.Lun + " -VirtualHardDisk $VHD -VolumeType " + Quote(disk.vType.ToString()));
                 }
             }
             foreach (DVDDriveDetail dvd in vm.dvdDrives)
@@ -134,14 +134,15 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
             {
                 script.AppendLine("Set-SCVirtualFloppyDrive -JobGroup $JobGroup -VirtualFloppyDisk (Get-SCVirtualFloppyDisk -ID '" + floppy.VfdId + "')");
             }
-            script.AppendLine("New-SCVirtualMachine -JobGroup $JobGroup -Name " + Quote(VMName) + " -VMMServer $VMMServer -CPUCount " + (vm.ProcessorCount ?? "1")
-                + Optional(" -CPUReserve ", vm.CPUReserve) + Optional(" -CPUMaximumPercent ", vm.CPUMax) + Optional(" -CPURelativeWeight ", vm.Priority) + Optional(" -CPUExpectedUtilizationPercent ", vm.ExpectedCPUUtilization)
+            script.AppendLine("New-SCVirtualMachine -JobGroup $JobGroup -Name " + Quote(VMName) + " -VMMServer $VMMServer -CPUCount " + Quote(vm.ProcessorCount ?? "1")
+                + Optional(" -CPUReserve ", Quote(vm.CPUReserve)) + Optional(" -CPUMaximumPercent ", Quote(vm.CPUMax)) + Optional(" -CPURelativeWeight ", Quote(vm.Priority)) + Optional(" -CPUExpectedUtilizationPercent ", vm.ExpectedCPUUtilization)
                 + " -LimitCPUForMigration $" + vm.LimitProcessorForMigration + " -LimitCPUFunctionality $" + vm.LimitProcessorFunctionality
-                + " -MemoryMB " + vm.Memory + " -DynamicMemoryEnabled $" + vm.DynamicMemoryEnabled + Optional(" -DynamicMemoryMaximumMB ", vm.MaxMemory)
-                + Optional(" -DynamicMemoryBufferPercentage ", vm.TargetAvailableMemoryPercent) + Optional(" -MemoryWeight ", vm.MemoryWeight)
-                + " -VirtualVideoAdapterEnabled $" + vm.VirtualVideoAdapterEnabled + Optional(" -MonitorMaximumCount ", vm.MonitorMaximumCount) + Optional(" -MonitorResolutionMaximum ", Quote(vm.MonitorResolutionMaximum))
+                + " -MemoryMB " + vm.Memory + " -DynamicMemoryEnabled $" + vm.DynamicMemoryEnabled + Optional(" -DynamicMemoryMaximumMB ", Quote(vm.MaxMemory))
+                + Optional(" -DynamicMemoryBufferPercentage ", Quote(vm.TargetAvailableMemoryPercent)) + Optional(" -MemoryWeight ", Quote(vm.MemoryWeight))
+                + " -VirtualVideoAdapterEnabled $" + vm.VirtualVideoAdapterEnabled + Optional(" -MonitorMaximumCount ", Quote(vm.MonitorMaximumCount)) + Optional(" -MonitorResolutionMaximum ", Quote(vm.MonitorResolutionMaximum))
                 + " -HighlyAvailable $" + vm.IsHighlyAvailable + " -NumLock $" + vm.NumLockEnabled + Optional(" -BootOrder ", vm.BootOrder == null ? null : string.Join(",", vm.BootOrder))
-                + Optional(" -DiskIO ", vm.DiskIO) + Optional(" -NetworkUtilization ", vm.NetworkUtilization));
+                + Optional(" -DiskIO ", vm.DiskIO) + Optional(" -NetworkUtilization ", vm.NetworkUtilization)
+                + Optional(" -Description ", Quote(vm.Description)) + Optional(" -CostCenter ", Quote(vm.CostCenter)) + Optional(" -Tag ", Quote(vm.Tag)) + " -QuotaPoint " + vm.QuotaPoint);
             System.Console.WriteLine(script);
             InvocationResults<VM> results = psContext.EndInvoke<VM>(psContext.BeginInvoke(script.ToString(), null, null));
             if (results.Errors.Count > 0)

@@ -170,7 +170,14 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
             if (!String.IsNullOrEmpty(xsdUserRole))
             {
 
-                PowershellCommandletExecutor.GetUserRoleByName(xsdUserRole);
+                List<UserRole> userRoles = PowershellCommandletExecutor.GetUserRoleByName(xsdUserRole);
+                if (userRoles.Count == 0)
+                {
+                    throw new System.Exception("UserRole does not exist");
+                }
+                userRole = new UserRoleData();
+                userRole.ID = userRoles[0].ID;
+                userRole.Name = userRoles[0].Name;
 
             }
 
@@ -216,6 +223,12 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
                 Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ValidateLength(vm.Info.Value, "Info", 0, 2048);
                 newTemplateData.Description = vm.Info.Value;
             }
+
+            this.vm.Name = newTemplateData.Name;
+            this.vm.Description = newTemplateData.Description;
+            this.vm.CostCenter = newTemplateData.CostCenter;
+            this.vm.Tag = newTemplateData.Tag;
+            this.vm.QuotaPoint = newTemplateData.QuotaPoint;
 
             this.networkAdapters = new Dictionary<string, NIC>();
 
@@ -431,7 +444,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
             }
             else
             {
-                int index = drivesMap.Keys.Count + 1;
+                int index = drivesMap.Keys.Count;
                 addressOnParent = (byte)index;
             }
 
@@ -601,7 +614,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
         private void ProcessVideoAdapter(Xsd.RASD_Type rasd)
         {
             bool virtualVideoAdapterEnabled = false;
-            if (Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.TryGetAnyElement(rasd.Any, "VirtualVideoAdapterEnabled", out virtualVideoAdapterEnabled))
+            if (!Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.TryGetAnyElement(rasd.Any, "VirtualVideoAdapterEnabled", out virtualVideoAdapterEnabled))
             {
                 virtualVideoAdapterEnabled = true;
             }
@@ -705,7 +718,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
                         {
                             this.AddDisk(controllerId, lun, VHDBusType.Ide, driveRasd);
                         }
-                        else if (resourceType == CimVirtualizationResourceType.DvdDrive)
+                        else if (resourceType == CimVirtualizationResourceType.DvdDrive || resourceType == CimVirtualizationResourceType.CDDrive)
                         {
                             this.AddDvd(controllerId, pair.Key, VHDBusType.Ide, driveRasd);
                         }

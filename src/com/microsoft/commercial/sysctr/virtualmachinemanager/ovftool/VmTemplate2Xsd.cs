@@ -306,6 +306,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool  {
             }
             catch (Exception e) {
                 Console.WriteLine("Exception :: " + e);
+                throw;
             }            
             // Adding to the list 
             rasds.Add(rasd);
