@@ -5,7 +5,6 @@ using Microsoft.VirtualManager.Utils;
 using Microsoft.VirtualManager.Engine;
 using Microsoft.VirtualManager.Engine.ImageLibrary;
 using Microsoft.VirtualManager.Remoting;
-using Microsoft.SystemCenter.VirtualMachineManager.Remoting;
 using Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd;
 
 namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool

@@ -8,11 +8,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
     using System.Management.Automation;
     using System.Xml;    
     using System.Xml.Serialization;
-    using Microsoft.SystemCenter.VirtualMachineManager.OVFTool;
-    using Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd;
     using Microsoft.SystemCenter.VirtualMachineManager.Remoting;
-    using Microsoft.VirtualManager.Utils;
-    using Microsoft.VirtualManager.Engine.ImageLibrary;
     using Microsoft.VirtualManager.Remoting;
     #endregion
 

@@ -1,9 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Microsoft.VirtualManager.Engine;
-using Microsoft.SystemCenter.VirtualMachineManager.Remoting;
-using Microsoft.VirtualManager.Engine.ImageLibrary;
-using Microsoft.VirtualManager.Utils;
 using Microsoft.VirtualManager.Remoting;
 
 namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool

@@ -1,14 +1,12 @@
 namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
 {
     using Microsoft.Win32;
-    using Microsoft.VirtualManager.PowerShellAbstractionLayer.PowerShellWrappers;
     using Microsoft.VirtualManager.PowerShellAbstractionLayer.PowerShellWrappers.GetSCLogicalNetwork;
     using Microsoft.VirtualManager.PowerShellAbstractionLayer.PowerShellWrappers.GetSCUserRole;
     using Microsoft.VirtualManager.PowerShellAbstractionLayer.PowerShellWrappers.GetSCVirtualMachine;
     using Microsoft.VirtualManager.PowerShellAbstractionLayer.PowerShellWrappers.GetSCVMMServer;
     using Microsoft.VirtualManager.PowerShellAbstractionLayer;
     using Microsoft.VirtualManager.Remoting;
-    using Microsoft.VirtualManager.Utils;
     using Microsoft.SystemCenter.VirtualMachineManager.Remoting;
     using System;
     using System.Collections.Generic;

@@ -2,11 +2,9 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
 {
     using System;
     using System.Collections.Generic;
-    using System.Reflection.Emit;
     using System.Xml;
     using Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd;
     using Microsoft.VirtualManager.Remoting;
-    using System.Xml.Serialization;
     
     public class VMMPlatformImpl : VmTemplate2Xsd
     {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Microsoft.VirtualManager.Engine;
 using Microsoft.VirtualManager.Engine.ImageLibrary;
 using Microsoft.VirtualManager.Remoting;

@@ -1,8 +1,6 @@
 #pragma warning disable 1591
 
 namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd {
-    using System.Xml.Serialization;
-    using System;
     
     
     /// <remarks/>

@@ -4,7 +4,6 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd
     using System.Collections.Generic;
     using System.Text;
     using System.Xml;
-    using System.Xml.Serialization;
 
     internal class Helper
     {
