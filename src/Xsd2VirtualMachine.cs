@@ -191,8 +191,8 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
         {
             TemplateData newTemplateData = new TemplateData();
             newTemplateData.ID = Guid.NewGuid();
-            Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ValidateElementNotNull(vm.Name, "Name");
-            Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ValidateLength(vm.Name.Value, "Name", 1, 256);
+            Xsd.Helper.ValidateElementNotNull(vm.Name, "Name");
+            Xsd.Helper.ValidateLength(vm.Name.Value, "Name", 1, 256);
             if ((vm.Name.Value != null) && VSHelper.IsInvalidVmName(vm.Name.Value))
             {
                 throw new System.Exception("Virtual Machine Config Name has Invalid Character.");
@@ -200,13 +200,13 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
 
             newTemplateData.Name = vm.Name.Value;
             string costCenter;
-            if (Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.TryGetAnyAttributeValue(vm.AnyAttr, "costCenter", out costCenter, 0, 256))
+            if (Xsd.Helper.TryGetAnyAttributeValue(vm.AnyAttr, "costCenter", out costCenter, 0, 256))
             {
                 newTemplateData.CostCenter = costCenter;
             }
 
             string tag;
-            if (Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.TryGetAnyAttributeValue(vm.AnyAttr, "tag", out tag, 0, 256))
+            if (Xsd.Helper.TryGetAnyAttributeValue(vm.AnyAttr, "tag", out tag, 0, 256))
             {
                 newTemplateData.Tag = tag;
             }
@@ -219,7 +219,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
 
             if (vm.Info != null)
             {
-                Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ValidateLength(vm.Info.Value, "Info", 0, 2048);
+                Xsd.Helper.ValidateLength(vm.Info.Value, "Info", 0, 2048);
                 newTemplateData.Description = vm.Info.Value;
             }
 
@@ -262,8 +262,8 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
         /// <param name="hardware">The hardware.</param>
         public void ProcessHardware(Xsd.VirtualHardwareSection_Type hardware)
         {
-            Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ValidateElementNotNull(hardware.System, "System");
-            Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ValidateElementNotNull(hardware.System.VirtualSystemType, "VirtualSystemType");
+            Xsd.Helper.ValidateElementNotNull(hardware.System, "System");
+            Xsd.Helper.ValidateElementNotNull(hardware.System.VirtualSystemType, "VirtualSystemType");
             // Check for supported virtual system types
             if (!OvfConstants.VirtualSystemTypeList.Contains(hardware.System.VirtualSystemType.Value.ToLower()))
             {
@@ -271,34 +271,34 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
             }
 
             bool isHA;
-            if (Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.TryGetAnyElement(hardware.Any, "HighlyAvailable", out isHA))
+            if (Xsd.Helper.TryGetAnyElement(hardware.Any, "HighlyAvailable", out isHA))
             {
                 vm.IsHighlyAvailable = isHA;
             }
 
             string bootOrderStr;
-            if (Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.TryGetAnyElement(hardware.Any, "BootOrder", out bootOrderStr))
+            if (Xsd.Helper.TryGetAnyElement(hardware.Any, "BootOrder", out bootOrderStr))
             {
-                vm.BootOrder = Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ConvertElementArray<BootDevice>(bootOrderStr, "BootOrder");
+                vm.BootOrder = Xsd.Helper.ConvertElementArray<BootDevice>(bootOrderStr, "BootOrder");
             }
 
             bool numLockEnabled;
-            if (Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.TryGetAnyElement(hardware.Any, "NumLockEnabled", out numLockEnabled))
+            if (Xsd.Helper.TryGetAnyElement(hardware.Any, "NumLockEnabled", out numLockEnabled))
             {
                 vm.NumLockEnabled = numLockEnabled;
             }
 
             int diskIo;
-            if (Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.TryGetAnyElement(hardware.Any, "DiskIO", out diskIo))
+            if (Xsd.Helper.TryGetAnyElement(hardware.Any, "DiskIO", out diskIo))
             {
-                Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ValidateElement<int>(diskIo, "DiskIO", 0, 100000);
+                Xsd.Helper.ValidateElement<int>(diskIo, "DiskIO", 0, 100000);
                 vm.DiskIO = diskIo;
             }
 
             int networkUtilization;
-            if (Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.TryGetAnyElement(hardware.Any, "NetworkUtilization", out networkUtilization))
+            if (Xsd.Helper.TryGetAnyElement(hardware.Any, "NetworkUtilization", out networkUtilization))
             {
-                Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ValidateElement<int>(networkUtilization, "NetworkUtilization", 0, 1024000);
+                Xsd.Helper.ValidateElement<int>(networkUtilization, "NetworkUtilization", 0, 1024000);
                 vm.NetworkUtilization = networkUtilization;
             }
 
@@ -310,8 +310,8 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
             // Iterate through all of the resoures to fill out the VM Hardware table.
             foreach (Xsd.RASD_Type vmResource in hardware.Item)
             {
-                Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ValidateElementNotNull(vmResource.ResourceType, "ResourceType");
-                resourceType = (CimVirtualizationResourceType)Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ConvertElement<int>(vmResource.ResourceType.Value, "ResourceType");
+                Xsd.Helper.ValidateElementNotNull(vmResource.ResourceType, "ResourceType");
+                resourceType = (CimVirtualizationResourceType)Xsd.Helper.ConvertElement<int>(vmResource.ResourceType.Value, "ResourceType");
 
                 switch (resourceType)
                 {
@@ -405,7 +405,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
             string parentId;
             if (driveRasd.Parent == null)
             {
-                Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ValidateElementNotNull(driveRasd.AddressOnParent, "AddressOnParent");
+                Xsd.Helper.ValidateElementNotNull(driveRasd.AddressOnParent, "AddressOnParent");
                 if (Convert.ToInt32(driveRasd.AddressOnParent.Value) < 2)
                 {
                     parentId = "90";
@@ -425,8 +425,8 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
             }
             else
             {
-                Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ValidateElementNotNull(driveRasd.Parent, "Parent");
-                Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ValidateLength(driveRasd.Parent.Value, "Parent", 1, Int32.MaxValue);
+                Xsd.Helper.ValidateElementNotNull(driveRasd.Parent, "Parent");
+                Xsd.Helper.ValidateLength(driveRasd.Parent.Value, "Parent", 1, Int32.MaxValue);
                 parentId = driveRasd.Parent.Value;
             }
 
@@ -439,7 +439,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
             byte addressOnParent;
             if (Xsd.Helper.ValidateAddress(driveRasd.Address, "Address"))
             {
-                addressOnParent = Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ConvertElement<byte>(driveRasd.Address.Value, "Address");
+                addressOnParent = Xsd.Helper.ConvertElement<byte>(driveRasd.Address.Value, "Address");
             }
             else
             {
@@ -475,8 +475,8 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
 
         private void ProcessComPort(Xsd.RASD_Type rasd)
         {
-            Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ValidateElementNotNull(rasd.Address, "Address");
-            byte portNumber = Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ConvertElement<byte>(rasd.Address.Value, "Address", 0, (byte)(CommonLimits.Instance.MaxCOMPorts - 1));
+            Xsd.Helper.ValidateElementNotNull(rasd.Address, "Address");
+            byte portNumber = Xsd.Helper.ConvertElement<byte>(rasd.Address.Value, "Address", 0, (byte)(CommonLimits.Instance.MaxCOMPorts - 1));
 
             string namedPipeValue;
             string textFileValue;
@@ -484,12 +484,12 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
             COMPortDetail comPort = new COMPortDetail();
             comPort.PortNumber = (byte)(portNumber + 1);
 
-            if (Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.TryGetAnyElement(rasd.Any, "NamedPipe", out namedPipeValue))
+            if (Xsd.Helper.TryGetAnyElement(rasd.Any, "NamedPipe", out namedPipeValue))
             {
                 comPort.NamedPipe = namedPipeValue;
                 comPort.Type = "NamedPipe";
             }
-            else if (Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.TryGetAnyElement(rasd.Any, "TextFile", out textFileValue))
+            else if (Xsd.Helper.TryGetAnyElement(rasd.Any, "TextFile", out textFileValue))
             {
                 comPort.TextFile = textFileValue;
                 comPort.Type = "TextFile";
@@ -545,7 +545,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
                 {
                     rasd.ResourceSubType.Value = "Synthetic";
                 }
-                nic.NICType = Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ConvertElement<NICType>(rasd.ResourceSubType.Value, "ResourceSubType").ToString();
+                nic.NICType = Xsd.Helper.ConvertElement<NICType>(rasd.ResourceSubType.Value, "ResourceSubType").ToString();
             }
 
             EthernetAddressType nicIpv4AddressType;
@@ -577,7 +577,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
             vm.Memory = rasd.VirtualQuantity.Value;
 
             bool dynamicMemoryEnabled;
-            if (Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.TryGetAnyElement(rasd.Any, "DynamicMemoryEnabled", out dynamicMemoryEnabled))
+            if (Xsd.Helper.TryGetAnyElement(rasd.Any, "DynamicMemoryEnabled", out dynamicMemoryEnabled))
             {
                 vm.DynamicMemoryEnabled = dynamicMemoryEnabled;
             }
@@ -585,23 +585,23 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
             if (dynamicMemoryEnabled)
             {
                 int memoryLimit;
-                if (Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.TryGetAnyElement(rasd.Any, "MemoryLimit", out memoryLimit))
+                if (Xsd.Helper.TryGetAnyElement(rasd.Any, "MemoryLimit", out memoryLimit))
                 {
-                    Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ValidateElement<int>(memoryLimit, "MemoryLimit", 0, (int)(CommonLimits.Instance.MaxMemoryInMB));
+                    Xsd.Helper.ValidateElement<int>(memoryLimit, "MemoryLimit", 0, (int)(CommonLimits.Instance.MaxMemoryInMB));
                     vm.MaxMemory = memoryLimit.ToString();
                 }
 
                 ushort targetMemoryBuffer;
-                if (Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.TryGetAnyElement(rasd.Any, "TargetMemoryBuffer", out targetMemoryBuffer))
+                if (Xsd.Helper.TryGetAnyElement(rasd.Any, "TargetMemoryBuffer", out targetMemoryBuffer))
                 {
-                    Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ValidateElement<int>(targetMemoryBuffer, "TargetMemoryBuffer", 0, 100);
+                    Xsd.Helper.ValidateElement<int>(targetMemoryBuffer, "TargetMemoryBuffer", 0, 100);
                     vm.TargetAvailableMemoryPercent = targetMemoryBuffer.ToString();
                 }
             }
 
             if (rasd.Weight != null)
             {
-                Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ValidateElement<uint>(rasd.Weight.Value, "Weight", 0, (uint)(CommonLimits.Instance.MaxRelativePriority));
+                Xsd.Helper.ValidateElement<uint>(rasd.Weight.Value, "Weight", 0, (uint)(CommonLimits.Instance.MaxRelativePriority));
                 vm.MemoryWeight = rasd.Weight.Value.ToString();
             }
         }
@@ -613,7 +613,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
         private void ProcessVideoAdapter(Xsd.RASD_Type rasd)
         {
             bool virtualVideoAdapterEnabled = false;
-            if (!Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.TryGetAnyElement(rasd.Any, "VirtualVideoAdapterEnabled", out virtualVideoAdapterEnabled))
+            if (!Xsd.Helper.TryGetAnyElement(rasd.Any, "VirtualVideoAdapterEnabled", out virtualVideoAdapterEnabled))
             {
                 virtualVideoAdapterEnabled = true;
             }
@@ -622,16 +622,16 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
             if (virtualVideoAdapterEnabled)
             {
                 int maxMonitors;
-                if (Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.TryGetAnyElement(rasd.Any, "MaximumMonitors", out maxMonitors))
+                if (Xsd.Helper.TryGetAnyElement(rasd.Any, "MaximumMonitors", out maxMonitors))
                 {
-                    Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ValidateElement<int>(maxMonitors, "MaximumMonitors", 1, 4);
+                    Xsd.Helper.ValidateElement<int>(maxMonitors, "MaximumMonitors", 1, 4);
                     vm.MonitorMaximumCount = ((ushort)maxMonitors).ToString();
                 }
                 string monitorScreenResolution;
-                if (Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.TryGetAnyElement(rasd.Any, "MaximumScreenResolution", out monitorScreenResolution))
+                if (Xsd.Helper.TryGetAnyElement(rasd.Any, "MaximumScreenResolution", out monitorScreenResolution))
                 {
                     int resolutionIndex = MonitorResolutionLimits.GetMonitorResolutionIndex(maxMonitors, monitorScreenResolution);
-                    Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ValidateElement<int>(resolutionIndex, "MaximumScreenResolution", 0, 3); // 3 is the highest index in the MonitorResolutionLimits array.
+                    Xsd.Helper.ValidateElement<int>(resolutionIndex, "MaximumScreenResolution", 0, 3); // 3 is the highest index in the MonitorResolutionLimits array.
                     // vm.MonitorResolutionMaximum is used by the client to set VMConfiguration.DisplayResolutionType, so it needs the text value, not the int index,
                     vm.MonitorResolutionMaximum = monitorScreenResolution;
                 }
@@ -648,33 +648,33 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
             vm.ProcessorCount = rasd.VirtualQuantity.Value.ToString();
 
             bool limitCpuidForMigration;
-            if (Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.TryGetAnyElement(rasd.Any, "LimitCPUID", out limitCpuidForMigration))
+            if (Xsd.Helper.TryGetAnyElement(rasd.Any, "LimitCPUID", out limitCpuidForMigration))
             {
                 vm.LimitProcessorForMigration = limitCpuidForMigration;
             }
 
             bool limitProcessorFunctionality;
-            if (Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.TryGetAnyElement(rasd.Any, "LimitProcessorFeatures", out limitProcessorFunctionality))
+            if (Xsd.Helper.TryGetAnyElement(rasd.Any, "LimitProcessorFeatures", out limitProcessorFunctionality))
             {
                 vm.LimitProcessorFunctionality = limitProcessorFunctionality;
             }
 
             int cpuUtilization;
-            if (Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.TryGetAnyElement(rasd.Any, "ExpectedCPUUtilization", out cpuUtilization))
+            if (Xsd.Helper.TryGetAnyElement(rasd.Any, "ExpectedCPUUtilization", out cpuUtilization))
             {
-                Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ValidateElement<int>(cpuUtilization, "ExpectedCPUUtilization", 0, 100);
+                Xsd.Helper.ValidateElement<int>(cpuUtilization, "ExpectedCPUUtilization", 0, 100);
                 vm.ExpectedCPUUtilization = cpuUtilization;
             }
 
             if (rasd.Weight != null)
             {
-                Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ValidateElement<uint>(rasd.Weight.Value, "Weight", 1, 1000000);
+                Xsd.Helper.ValidateElement<uint>(rasd.Weight.Value, "Weight", 1, 1000000);
                 vm.Priority = rasd.Weight.Value.ToString();
             }
 
             if (rasd.Reservation != null)
             {
-                Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ValidateElement<ulong>(rasd.Reservation.Value, "Reservation", 0, 100);
+                Xsd.Helper.ValidateElement<ulong>(rasd.Reservation.Value, "Reservation", 0, 100);
                 vm.CPUReserve = rasd.Reservation.Value.ToString();
             }
 
@@ -684,7 +684,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
                 {
                     rasd.Limit.Value = rasd.Limit.Value / 1000;
                 }
-                Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ValidateElement<ulong>(rasd.Limit.Value, "Limit", 0, 100);
+                Xsd.Helper.ValidateElement<ulong>(rasd.Limit.Value, "Limit", 0, 100);
                 vm.CPUMax = rasd.Limit.Value.ToString();
             }
         }
@@ -697,8 +697,8 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
         {
             foreach (Xsd.RASD_Type ideController in ideControllers.Values)
             {
-                Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ValidateElementNotNull(ideController.Address, "Address");
-                byte controllerId = Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ConvertElement<byte>(
+                Xsd.Helper.ValidateElementNotNull(ideController.Address, "Address");
+                byte controllerId = Xsd.Helper.ConvertElement<byte>(
                                         ideController.Address.Value,
                                         "Address",
                                         0,
@@ -710,9 +710,9 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
                     foreach (KeyValuePair<byte, Xsd.RASD_Type> pair in drivesMap)
                     {
                         byte lun = pair.Key;
-                        Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ValidateElement<uint>(lun, "Address", 0, (uint)(CommonLimits.Instance.NumDevicesPerIDEBus - 1));
+                        Xsd.Helper.ValidateElement<uint>(lun, "Address", 0, (uint)(CommonLimits.Instance.NumDevicesPerIDEBus - 1));
                         Xsd.RASD_Type driveRasd = pair.Value;
-                        CimVirtualizationResourceType resourceType = (CimVirtualizationResourceType)Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ConvertElement<int>(driveRasd.ResourceType.Value, "ResourceType");
+                        CimVirtualizationResourceType resourceType = (CimVirtualizationResourceType)Xsd.Helper.ConvertElement<int>(driveRasd.ResourceType.Value, "ResourceType");
                         if (resourceType == CimVirtualizationResourceType.DiskDrive || resourceType == CimVirtualizationResourceType.DiskImage)
                         {
                             this.AddDisk(controllerId, lun, VHDBusType.Ide, driveRasd);
@@ -727,24 +727,24 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
 
             foreach (Xsd.RASD_Type scsiController in scsiControllers.Values)
             {
-                Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ValidateElementNotNull(scsiController.Address, "Address");
-                byte controllerId = Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ConvertElement<byte>(
+                Xsd.Helper.ValidateElementNotNull(scsiController.Address, "Address");
+                byte controllerId = Xsd.Helper.ConvertElement<byte>(
                                         scsiController.Address.Value,
                                         "Address",
                                         0,
                                         (byte)(CommonLimits.Instance.MaxSCSIAdapters - 1));
 
                 byte scsiAdapterNumber;
-                Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.TryGetAnyElement(scsiController.Any, "AdapterNumber", out scsiAdapterNumber, (byte)7);
+                Xsd.Helper.TryGetAnyElement(scsiController.Any, "AdapterNumber", out scsiAdapterNumber, (byte)7);
 
                 bool isShared;
-                Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.TryGetAnyElement(scsiController.Any, "Shared", out isShared, false);
+                Xsd.Helper.TryGetAnyElement(scsiController.Any, "Shared", out isShared, false);
 
                 VMSCSIControllerType? controllerType = null;
                 if (scsiController.ResourceSubType != null)
                 {
                     //Validating and converting to a defined enum.
-                    controllerType = Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ConvertElement<VMSCSIControllerType>(scsiController.ResourceSubType.Value, "ResourceSubType");
+                    controllerType = Xsd.Helper.ConvertElement<VMSCSIControllerType>(scsiController.ResourceSubType.Value, "ResourceSubType");
                 }
                 this.AddScsiAdapter(scsiAdapterNumber, isShared, controllerType);
                 if (controllerToDrive.ContainsKey(scsiController.InstanceID.Value))
@@ -753,9 +753,9 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
                     foreach (KeyValuePair<byte, Xsd.RASD_Type> pair in drivesMap)
                     {
                         byte lun = pair.Key;
-                        Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ValidateElement<uint>(lun, "Address", 0, (uint)(CommonLimits.Instance.NumDevicesPerScsiBus - 1));
+                        Xsd.Helper.ValidateElement<uint>(lun, "Address", 0, (uint)(CommonLimits.Instance.NumDevicesPerScsiBus - 1));
                         Xsd.RASD_Type driveRasd = pair.Value;
-                        CimVirtualizationResourceType resourceType = (CimVirtualizationResourceType)Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.ConvertElement<int>(driveRasd.ResourceType.Value, "ResourceType");
+                        CimVirtualizationResourceType resourceType = (CimVirtualizationResourceType)Xsd.Helper.ConvertElement<int>(driveRasd.ResourceType.Value, "ResourceType");
                         if (resourceType == CimVirtualizationResourceType.DiskDrive || resourceType == CimVirtualizationResourceType.DiskImage)
                         {
                             this.AddDisk(controllerId, lun, VHDBusType.Scsi, driveRasd);
@@ -790,10 +790,10 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
         /// <param name="driveRasd">The drive resource.</param>
         private void AddDvd(byte bus, byte lun, VHDBusType busType, Xsd.RASD_Type driveRasd)
         {
-            Microsoft.VirtualManager.Engine.ImageLibrary.ISO resource = (ISO)ImportContext.LocateFileResource(driveRasd, CarmineObjectType.ISO, null);
+            ISO resource = (ISO)ImportContext.LocateFileResource(driveRasd, CarmineObjectType.ISO, null);
 
             bool isLinked;
-            Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.TryGetAnyElement(driveRasd.Any, "ISOLinked", out isLinked, false);
+            Xsd.Helper.TryGetAnyElement(driveRasd.Any, "ISOLinked", out isLinked, false);
 
             DVDDriveDetail dvdDrive = new DVDDriveDetail();
             dvdDrive.ParentId = vm.ID;
@@ -824,7 +824,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
             virtualDiskDrive.ParentId = vm.ID;
 
             VolumeType volumeType;
-            if (Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd.Helper.TryGetAnyElement(driveRasd.Any, "VolumeType", out volumeType))
+            if (Xsd.Helper.TryGetAnyElement(driveRasd.Any, "VolumeType", out volumeType))
             {
                 virtualDiskDrive.vType = volumeType;
             }
