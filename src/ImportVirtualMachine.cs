@@ -161,8 +161,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
                 Xsd2VirtualMachine xsd2VirtualMachine = new Xsd2VirtualMachine();
                 VirtualizationPlatformFactory.createVirtualizationPlatformObject("vmm").commonTags();
                 xsd2VirtualMachine.ProcessEnvelope(Vm);
-                VirtualMachineDetail vmProp = new VirtualMachineDetail();
-                vmProp = xsd2VirtualMachine.vm;
+                VirtualMachineDetail vmProp = xsd2VirtualMachine.vm;
                 // Calling powershell API to do deployment.
                 PowershellCommandletExecutor.BuildImportScript(vmProp, vmmServerName, LibrarySharePath, VHDSourcePath, sharePath, VMName, AllowUnencryptedTransfer.IsPresent, Overwrite.IsPresent);
                 WriteObject("Powershell call returned for BuildImportScript");

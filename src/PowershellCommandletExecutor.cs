@@ -81,7 +81,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
                 throw new Exception("VM with given name not found " + VMName);
             }
             vmcount = results.Output.Count;
-            vhdcount = ((VMBase)results.Output[0]).VirtualHardDisks.Length;
+            vhdcount = results.Output[0].VirtualHardDisks.Length;
             return results.Output[0];
         }
 

@@ -27,7 +27,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
         public override RASD_Type SetVideoAdapter(VM vm)
         {
             RASD_Type videoAdapter = CreateRasd(CimVirtualizationResourceType.VideoAdapter, OvfConstants.VideoElementName);
-            if ((bool)vm.VirtualVideoAdapterEnabled.GetValueOrDefault() && (vm.VirtualVideoAdapterEnabled != null))
+            if (vm.VirtualVideoAdapterEnabled.GetValueOrDefault() && (vm.VirtualVideoAdapterEnabled != null))
             {
                 videoAdapter.Any = new XmlElement[]
                                     {
@@ -86,20 +86,18 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
 
         public override XmlElement[] VMMOnlyTagsForCPU(VM vm)
         {
-            XmlElement[] xmlElements = new XmlElement[] 
+            return new XmlElement[] 
                 { 
                     Helper.CreateAnyElement("LimitCPUID", vm.LimitCPUForMigration),
                     Helper.CreateAnyElement("LimitProcessorFeatures", vm.LimitCPUFunctionality),
                     Helper.CreateAnyElement("ExpectedCPUUtilization", vm.ExpectedCPUUtilization.ToString()),
                     Helper.CreateAnyElementWithComment("BenchmarkProcessorType", vm.CPUType.ToString(), "CPU Type"),
                 };
-            return xmlElements;
         }
         public override XmlElement[] VMMOnlyTagsForOS(VM vm)
         {
-            XmlElement[] xmlElements = new XmlElement[] {
+            return new XmlElement[] {
                     Helper.CreateAnyElementWithComment("OperatingSystemId", vm.OperatingSystem.ID.ToString("N"),vm.OperatingSystem.Name)};
-            return xmlElements;
         }
         
         public override XmlAttribute[] VMMOnlyTags(VM vm)

@@ -448,10 +448,8 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool  {
             cpu.VirtualQuantity = Helper.CreateCimUnsignedLong(vm.CPUCount);            
             // Using "Percent"
             cpu.AllocationUnits = Helper.CreateCimString(OvfConstants.DefaultProcessorAllocationUnits);
-            uint reserve = vm.CPUReserve;
-            cpu.Reservation = Helper.CreateCimUnsignedLong((uint)vm.CPUReserve);            
-            uint max = vm.CPUMax;
-            cpu.Limit = Helper.CreateCimUnsignedLong((ulong)vm.CPUMax);
+            cpu.Reservation = Helper.CreateCimUnsignedLong(vm.CPUReserve);            
+            cpu.Limit = Helper.CreateCimUnsignedLong(vm.CPUMax);
 
             cpu.Any = this.VMMOnlyTagsForCPU(vm);
 
@@ -492,8 +490,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool  {
         }
 
         public String VmmVhdFormatToOvfDiskFormat(VHDFormatType vhdFormat) {
-            String diskFormat = SetOvfDiskFormat(vhdFormat);
-            return diskFormat;
+            return SetOvfDiskFormat(vhdFormat);
         }
 
         public NetworkSection_TypeNetwork CreateNetworkDefinition(LogicalNetwork network) {

@@ -443,8 +443,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
             }
             else
             {
-                int index = drivesMap.Keys.Count;
-                addressOnParent = (byte)index;
+                addressOnParent = (byte)drivesMap.Count;
             }
 
             //Spit error if duplicate disks are found.
@@ -625,7 +624,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
                 if (Xsd.Helper.TryGetAnyElement(rasd.Any, "MaximumMonitors", out maxMonitors))
                 {
                     Xsd.Helper.ValidateElement<int>(maxMonitors, "MaximumMonitors", 1, 4);
-                    vm.MonitorMaximumCount = ((ushort)maxMonitors).ToString();
+                    vm.MonitorMaximumCount = maxMonitors.ToString();
                 }
                 string monitorScreenResolution;
                 if (Xsd.Helper.TryGetAnyElement(rasd.Any, "MaximumScreenResolution", out monitorScreenResolution))

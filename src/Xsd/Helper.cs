@@ -113,26 +113,22 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool.Xsd
 
         internal static Msg_Type CreateMsg(string value)
         {
-            Msg_Type msg = new Msg_Type { Value = value };
-            return msg;
+            return new Msg_Type { Value = value };
         }
 
         internal static cimUnsignedLong CreateCimUnsignedLong(ulong value)
         {
-            cimUnsignedLong msg = new cimUnsignedLong { Value = value };
-            return msg;
+            return new cimUnsignedLong { Value = value };
         }
 
         internal static cimUnsignedInt CreateCimUnsignedInt(uint value)
         {
-            cimUnsignedInt uint32 = new cimUnsignedInt() { Value = value };
-            return uint32;
+            return new cimUnsignedInt() { Value = value };
         }
 
         internal static cimString CreateCimString(string value)
         {
-            cimString str = new cimString() { Value = value };
-            return str;
+            return new cimString() { Value = value };
         }
 
         internal static cimString CreateCimString(bool boolValue)
