@@ -142,14 +142,14 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
             using (System.IO.StreamReader reader = new System.IO.StreamReader(ImportVMPath, true))
             {
                 
-                Xsd.EnvelopeType Vm;
+                Xsd.EnvelopeType envelope;
                 try
                 {
                      using (XmlReader xmlReader = XmlReader.Create(reader, XmlReaderSettings))
                      {
                          //OVF Xml Deserialization 
                          XmlSerializer vmOVFSerializer = new XmlSerializer(typeof(Xsd.EnvelopeType), DefaultXsdNamespace);
-                         Vm = (Xsd.EnvelopeType)(vmOVFSerializer.Deserialize(xmlReader));
+                         envelope = (Xsd.EnvelopeType)(vmOVFSerializer.Deserialize(xmlReader));
                      }
                 }
                 catch (InvalidOperationException xmlException)
@@ -160,7 +160,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
                 // converting from Xsd generated class to a class which conatains original virtual machine properties. 
                 Xsd2VirtualMachine xsd2VirtualMachine = new Xsd2VirtualMachine();
                 VirtualizationPlatformFactory.createVirtualizationPlatformObject("vmm").commonTags();
-                xsd2VirtualMachine.ProcessEnvelope(Vm);
+                xsd2VirtualMachine.ProcessEnvelope(envelope);
                 VirtualMachineDetail vmProp = xsd2VirtualMachine.vm;
                 // Calling powershell API to do deployment.
                 PowershellCommandletExecutor.BuildImportScript(vmProp, vmmServerName, LibrarySharePath, VHDSourcePath, sharePath, VMName, AllowUnencryptedTransfer.IsPresent, Overwrite.IsPresent);

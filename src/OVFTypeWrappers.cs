@@ -44,7 +44,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
         public string HostId;
         public string Location;
         public string CapabilityProfile;
-        public List<SCSCIAdapterDetail> scsciAdapters;
+        public List<SCSCIAdapterDetail> scsiAdapters;
         public List<DVDDriveDetail> dvdDrives;
         public List<VirtualDiskDriveDetail> virtualDiskDrives;
         public List<FloppyDriveDetail> floppyDrives;
@@ -117,7 +117,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
         public byte Lun;
         public Guid ParentId;
         public String IDE;
-        public VolumeType vType;
+        public VolumeType volumeType;
         public string FileName;
     }
 }

@@ -46,10 +46,10 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
             InvocationResults<LogicalNetwork> results = psContext.EndInvoke(psContext.BeginInvoke(command, null, null));
             return (List<LogicalNetwork>)results.Output;
         }
-        public static List<UserRole> GetUserRoleByName(string UserRole)
+        public static List<UserRole> GetUserRoleByName(string userRoleName)
         {
             GetSCUserRole.ParameterSets.UnspecifiedSet parameterSet = new GetSCUserRole.ParameterSets.UnspecifiedSet();
-            parameterSet.Name = UserRole;
+            parameterSet.Name = userRoleName;
             GeneratedCommand<UserRole> command = GetSCUserRole.Create(parameterSet);
             InvocationResults<UserRole> results = psContext.EndInvoke(psContext.BeginInvoke(command, null, null));
             return (List<UserRole>)results.Output;
@@ -100,7 +100,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
             script.AppendLine("$ErrorActionPreference = 'Stop'");
             script.AppendLine("$VMMServer = Get-SCVMMServer -ComputerName " + Quote(vmmServerName));
             script.AppendLine("$JobGroup = [guid]'" + Guid.NewGuid() + "'");
-            foreach (SCSCIAdapterDetail adapter in vm.scsciAdapters)
+            foreach (SCSCIAdapterDetail adapter in vm.scsiAdapters)
             {
                 script.AppendLine("New-SCVirtualScsiAdapter -JobGroup $JobGroup -AdapterID " + adapter.DeviceID + " -ShareVirtualScsiAdapter $" + adapter.Shared + " -ScsiControllerType " + adapter.SCSIControllerType);
             }
@@ -111,7 +111,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
                 {
                     VirtualDiskDriveDetail disk = vm.virtualDiskDrives[i];
                     disk.FileName = Path.GetFileName(VHDSourcePath[i]);
-                    script.AppendLine("New-SCVirtualDiskDrive -JobGroup $JobGroup -" + disk.vhdBusType.ToUpper() + " -Bus " + disk.Bus + " -LUN " + disk.Lun + " -VirtualHardDisk $VHD -VolumeType " + Quote(disk.vType.ToString()));
+                    script.AppendLine("New-SCVirtualDiskDrive -JobGroup $JobGroup -" + disk.vhdBusType.ToUpper() + " -Bus " + disk.Bus + " -LUN " + disk.Lun + " -VirtualHardDisk $VHD -VolumeType " + Quote(disk.volumeType.ToString()));
                 }
             }
             foreach (DVDDriveDetail dvd in vm.dvdDrives)

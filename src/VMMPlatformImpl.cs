@@ -125,7 +125,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
         }
         public override XmlElement[] VMMOnlyHWSectionTags(VM vm)
         {
-            List<XmlElement> hwsectionelemnts = new List<XmlElement>
+            List<XmlElement> hwSectionElements = new List<XmlElement>
                                                 {
                                                     Helper.CreateAnyElement(
                                                         "HighlyAvailable",
@@ -139,10 +139,10 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
                                                 };
             if (vm.BootOrder != null)
             {
-                hwsectionelemnts.Add(Helper.CreateAnyElement("BootOrder",
+                hwSectionElements.Add(Helper.CreateAnyElement("BootOrder",
                                                              vm.BootOrder));
             }
-            return hwsectionelemnts.ToArray();
+            return hwSectionElements.ToArray();
 
         }
 

@@ -274,8 +274,8 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool  {
             // Defining resource sub type
             rasd.ResourceSubType = SetSCSIResourceSubType(adapter);
             List<XmlElement> any = new List<XmlElement>();
-            XmlElement Shared = VMMOnlyTagShared(adapter);
-            any.Add(Shared);
+            XmlElement shared = VMMOnlyTagShared(adapter);
+            any.Add(shared);
             rasd.Any = any.ToArray();
             // Keeping context    
             scsiAdapters.Add(adapter.Bus, rasd);

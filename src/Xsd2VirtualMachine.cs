@@ -17,7 +17,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
         private ITaskContext taskContext = new TaskContext();
         private VirtualizationPlatform virtualizationPlatform;
 
-        private ImportContext ImportContext;
+        private ImportContext importContext;
 
         /// <summary>
         /// Gets or Sets a value indicating whether to import private settings.
@@ -40,11 +40,11 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
 
         public Xsd2VirtualMachine()
         {
-            ImportContext = new ImportContext(taskContext);
+            importContext = new ImportContext(taskContext);
             this.vm = new VirtualMachineDetail();
 
             this.vm.nics = new List<NICDetail>();
-            this.vm.scsciAdapters = new List<SCSCIAdapterDetail>();
+            this.vm.scsiAdapters = new List<SCSCIAdapterDetail>();
             this.vm.virtualDiskDrives = new List<VirtualDiskDriveDetail>();
             this.vm.dvdDrives = new List<DVDDriveDetail>();
             this.vm.floppyDrives = new List<FloppyDriveDetail>();
@@ -75,7 +75,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
 
             foreach (Xsd.File_Type file in envelope.References ?? new Xsd.File_Type[0])
             {
-                ImportContext.ProcessFileReference(file);
+                importContext.ProcessFileReference(file);
             }
 
             if (envelope.Item is Xsd.VirtualSystemCollection_Type)
@@ -463,7 +463,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
 
         private void ProcessFloppyDrive(Xsd.RASD_Type rasd)
         {
-            VFD vfd = (VFD)ImportContext.LocateFileResource(rasd, CarmineObjectType.VFD, new ImportContext.MissingResourceHandler((name, familyName, release) => this.SpitError(name, familyName, release, vm.Name)));
+            VFD vfd = (VFD)importContext.LocateFileResource(rasd, CarmineObjectType.VFD, new ImportContext.MissingResourceHandler((name, familyName, release) => this.SpitError(name, familyName, release, vm.Name)));
             if (vfd != null)
             {
                 FloppyDriveDetail floppyDrive = new FloppyDriveDetail();
@@ -772,12 +772,12 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
         /// <param name="controllerType">Type of the controller.</param>
         private void AddScsiAdapter(byte? adapterId, bool isShared, VMSCSIControllerType? controllerType)
         {
-            SCSCIAdapterDetail scsciAdapter = new SCSCIAdapterDetail();
-            scsciAdapter.ParentId = vm.ID;
-            scsciAdapter.Shared = isShared.ToString();
-            scsciAdapter.DeviceID = adapterId.ToString();
-            scsciAdapter.SCSIControllerType = controllerType.GetValueOrDefault(VMSCSIControllerType.DefaultTypeNoType);
-            vm.scsciAdapters.Add(scsciAdapter);
+            SCSCIAdapterDetail scsiAdapter = new SCSCIAdapterDetail();
+            scsiAdapter.ParentId = vm.ID;
+            scsiAdapter.Shared = isShared.ToString();
+            scsiAdapter.DeviceID = adapterId.ToString();
+            scsiAdapter.SCSIControllerType = controllerType.GetValueOrDefault(VMSCSIControllerType.DefaultTypeNoType);
+            vm.scsiAdapters.Add(scsiAdapter);
         }
 
         /// <summary>
@@ -789,7 +789,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
         /// <param name="driveRasd">The drive resource.</param>
         private void AddDvd(byte bus, byte lun, VHDBusType busType, Xsd.RASD_Type driveRasd)
         {
-            ISO resource = (ISO)ImportContext.LocateFileResource(driveRasd, CarmineObjectType.ISO, null);
+            ISO resource = (ISO)importContext.LocateFileResource(driveRasd, CarmineObjectType.ISO, null);
 
             bool isLinked;
             Xsd.Helper.TryGetAnyElement(driveRasd.Any, "ISOLinked", out isLinked, false);
@@ -819,13 +819,13 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
             virtualDiskDrive.Bus = bus;
             virtualDiskDrive.Lun = lun;
             virtualDiskDrive.vhdBusType = busType.ToString();
-            virtualDiskDrive.vType = VolumeType.None;
+            virtualDiskDrive.volumeType = VolumeType.None;
             virtualDiskDrive.ParentId = vm.ID;
 
             VolumeType volumeType;
             if (Xsd.Helper.TryGetAnyElement(driveRasd.Any, "VolumeType", out volumeType))
             {
-                virtualDiskDrive.vType = volumeType;
+                virtualDiskDrive.volumeType = volumeType;
             }
             vm.virtualDiskDrives.Add(virtualDiskDrive);
         }

@@ -42,9 +42,9 @@ namespace OVFTool.Tests
             Assert.Equal(new[] { "Emulated", "Synthetic" }, vm.nics.ConvertAll(n => n.NICType));
             Assert.Equal("00:15:5D:01:02:03", vm.nics[0].EthernetAddress);
             Assert.Equal(new[] { "Ide", "Scsi" }, vm.virtualDiskDrives.ConvertAll(d => d.vhdBusType));
-            Assert.Equal(VolumeType.BootAndSystem, vm.virtualDiskDrives[0].vType);
+            Assert.Equal(VolumeType.BootAndSystem, vm.virtualDiskDrives[0].volumeType);
             Assert.Equal(1, vm.virtualDiskDrives[1].Lun);
-            Assert.Single(vm.scsciAdapters);
+            Assert.Single(vm.scsiAdapters);
         }
     }
 }
