@@ -41,7 +41,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
 
         public override cimString SetMemoryAllocationUnits()
         {
-            return Helper.CreateCimString("byte * 2^20");
+            return Helper.CreateCimString(OvfConstants.DefaultCapacityAllocationUnits);
         }
 
         public override string SetOvfDiskFormat(VHDFormatType vhdFormat)
