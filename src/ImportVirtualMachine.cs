@@ -135,7 +135,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
             String vmmServerName = null; 
             // Remove empty item. 
             VHDSourcePath.RemoveAll(delegate(string item) {return (item == System.Environment.NewLine);} );            
-            String sharePath = LibraryServerObject.FQDN;
+            String libraryServerName = LibraryServerObject.FQDN;
             // Validate Input params.
             ValidateInputParams();
             vmmServerName = VMMServerObject.FQDN;
@@ -163,7 +163,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
                 xsd2VirtualMachine.ProcessEnvelope(envelope);
                 VirtualMachineDetail vmProp = xsd2VirtualMachine.vm;
                 // Calling powershell API to do deployment.
-                PowershellCommandletExecutor.BuildImportScript(vmProp, vmmServerName, LibrarySharePath, VHDSourcePath, sharePath, VMName, AllowUnencryptedTransfer.IsPresent, Overwrite.IsPresent);
+                PowershellCommandletExecutor.BuildImportScript(vmProp, vmmServerName, LibrarySharePath, VHDSourcePath, libraryServerName, VMName, AllowUnencryptedTransfer.IsPresent, Overwrite.IsPresent);
                 WriteObject("Powershell call returned for BuildImportScript");
             }
 

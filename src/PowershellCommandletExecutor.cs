@@ -89,7 +89,7 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
         /// Builds and runs the VMM script that copies the VHDs into the library share and creates the VM
         /// with the hardware that the OVF describes. The disks use the VHDs in the order they are given.
         /// </summary>
-        public static void BuildImportScript(VirtualMachineDetail vm, string vmmServerName, string LibrarySharePath, List<string> VHDSourcePath, string sharePath, string VMName, bool allowUnencryptedTransfer, bool overwrite)
+        public static void BuildImportScript(VirtualMachineDetail vm, string vmmServerName, string LibrarySharePath, List<string> VHDSourcePath, string libraryServerName, string VMName, bool allowUnencryptedTransfer, bool overwrite)
         {
             if (VHDSourcePath.Count < vm.virtualDiskDrives.Count)
             {
