@@ -20,22 +20,20 @@ namespace Microsoft.SystemCenter.VirtualMachineManager.OVFTool
         private static int vmcount = 0;
         private static int vhdcount = 0;
 
-        public static string SetPSD1Path()
+        public static string GetPSD1Path()
         {
-            string regkeypath = (string)Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Microsoft\\Microsoft System Center Virtual Machine Manager Administrator Console\\Setup", "InstallPath", null);
-            if (regkeypath == null)
+            string installPath = (string)Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Microsoft\\Microsoft System Center Virtual Machine Manager Administrator Console\\Setup", "InstallPath", null);
+            if (installPath == null)
             {
                 throw new Exception("Error: Run OVF Tool on a machine with VMM Server or VMM Client installed.");                
             }
-            regkeypath = regkeypath + @"bin";
-            return regkeypath;
+            installPath = installPath + @"bin";
+            return installPath;
         }
         
         static PowershellCommandletExecutor()
         {
-            string filepath = SetPSD1Path();
-            
-            psContext = new PowerShellContext(filepath);
+            psContext = new PowerShellContext(GetPSD1Path());
         }
                 
         public static List<LogicalNetwork> GetAllLogicalNetworks(string logicalnetworkname)

@@ -48,7 +48,7 @@ namespace OVFTool.Tests
                 store.Save();
             }
             Run(runspace, "Import-Module $args[0]; Import-Module $args[1]; $vmm = Get-SCVMMServer -ComputerName localhost; $lib = Get-SCLibraryServer -ComputerName localhost",
-                Path.Combine(PowershellCommandletExecutor.SetPSD1Path(), "virtualmachinemanager.psd1"), typeof(ImportVirtualMachine).Assembly.Location);
+                Path.Combine(PowershellCommandletExecutor.GetPSD1Path(), "virtualmachinemanager.psd1"), typeof(ImportVirtualMachine).Assembly.Location);
             return runspace;
         }
 
